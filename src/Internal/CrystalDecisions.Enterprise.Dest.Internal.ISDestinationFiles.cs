@@ -1,0 +1,39 @@
+namespace CrystalDecisions.Enterprise.Dest.Internal
+{
+    using System;
+    using System.Collections;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    [ComImport, Guid("2D9D8922-09DD-439C-982D-16D84D32C27B"), TypeLibType((short) 4160)]
+    public partial interface ISDestinationFiles : IEnumerable
+    {
+        /// <summary>
+        /// Members of a ComImport interface map to vtable slots in declaration order. Reordering or
+        /// inserting one would call the wrong native method.
+        /// </summary>
+        [DispId(0x60020000), TypeLibFunc((short) 1)]
+        void Next([In] int NumRequested, [MarshalAs(UnmanagedType.BStr)] out string FileName, out int NumReturned);
+        [DispId(0x60020001), TypeLibFunc((short) 1)]
+        void Reset();
+        [DispId(0x60020002), TypeLibFunc((short) 1)]
+        void Skip([In] int NumFiles);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        [DispId(0x60020003), TypeLibFunc((short) 1)]
+        SftpDestFiles Clone();
+        /// <summary>
+        /// DispId -4 is the standard enumerator id. The custom marshaler turns the returned
+        /// IEnumVARIANT into a .NET IEnumerator.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
+        [TypeLibFunc((short) 1), DispId(-4)]
+        new IEnumerator GetEnumerator();
+        [DispId(0x60020007)]
+        void Add([MarshalAs(UnmanagedType.BStr), In] string FileName);
+        /// <summary>
+        /// Marshaled as a VARIANT, so the argument's runtime type decides what COM receives.
+        /// </summary>
+        [DispId(0x60020008)]
+        void Delete([MarshalAs(UnmanagedType.Struct), In] object FileToDelete);
+    }
+}

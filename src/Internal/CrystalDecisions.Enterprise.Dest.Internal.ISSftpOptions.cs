@@ -1,0 +1,22 @@
+namespace CrystalDecisions.Enterprise.Dest.Internal
+{
+    using CrystalDecisions.Enterprise.Internal;
+    using System;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    [ComImport, Guid("9D447FC6-D699-43DD-A2F2-B3B7F7B87404"), TypeLibType((short) 4160)]
+    public partial interface ISSftpOptions
+    {
+        /// <summary>
+        /// Declaration order fixes the vtable layout, so it must match the COM interface. lLocale
+        /// is unsigned here, unlike the int locale values elsewhere.
+        /// </summary>
+        [DispId(0x6b), TypeLibFunc((short) 0x41)]
+        void Initialize([MarshalAs(UnmanagedType.Interface), In] CrystalDecisions.Enterprise.Internal.Properties pProps, [In] uint lLocale);
+        [DispId(0x6d)]
+        bool isPasswordNotEmpty();
+        [DispId(110)]
+        void ClearServerInfo();
+    }
+}
