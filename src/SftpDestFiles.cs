@@ -8,6 +8,8 @@ namespace CrystalDecisions.Enterprise.Dest
     public partial class SftpDestFiles : MarshalByRefObject, IDisposable, IEnumerable, ISDestinationFiles
     {
         #region class wrapper
+        private Internal.ISDestinationFiles m_Impl;
+
         /// <summary>
         /// Returns a second wrapper over the same COM object, re-fetched through its IUnknown as
         /// the object's own runtime type.

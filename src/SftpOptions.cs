@@ -8,6 +8,8 @@ namespace CrystalDecisions.Enterprise.Dest
     public partial class SftpOptions : MarshalByRefObject, IDisposable, ISSftpOptions
     {
         #region class wrapper
+        private Internal.ISSftpOptions m_Impl;
+
         /// <summary>
         /// Returns a second wrapper over the same COM object, re-fetched through its IUnknown as
         /// the object's own runtime type.

@@ -28,6 +28,20 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
         [TypeLibFunc((short) 1), DispId(-4)]
         new IEnumerator GetEnumerator();
+        /// <summary>
+        /// The index is a VARIANT: a 1-based position or a file name.
+        /// </summary>
+        [DispId(0x60020005)]
+        string this[[MarshalAs(UnmanagedType.Struct), In] object index]
+        {
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+        [DispId(0x60020006)]
+        int Count
+        {
+            get;
+        }
         [DispId(0x60020007)]
         void Add([MarshalAs(UnmanagedType.BStr), In] string FileName);
         /// <summary>
@@ -35,5 +49,10 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         /// </summary>
         [DispId(0x60020008)]
         void Delete([MarshalAs(UnmanagedType.Struct), In] object FileToDelete);
+    }
+
+    [ComImport, Guid("2D9D8922-09DD-439C-982D-16D84D32C27B")]
+    public interface SftpDestFiles : ISDestinationFiles
+    {
     }
 }

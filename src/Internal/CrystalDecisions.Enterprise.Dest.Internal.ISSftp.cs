@@ -86,4 +86,9 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         [DispId(60)]
         CrystalDecisions.Enterprise.Internal.Files RemoveSourceFiles();
     }
+
+    [ComImport, Guid("4A811F2B-DA3A-429F-8218-DCFA06E8513D")]
+    public interface Sftp : ISSftp
+    {
+    }
 }

@@ -33,6 +33,19 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")] 
         public extern virtual System.Collections.IEnumerator GetEnumerator();
 
+        [DispId(0x60020005)]
+        public extern virtual string this[[MarshalAs(UnmanagedType.Struct), In] object index]
+        {
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+
+        [DispId(0x60020006)]
+        public extern virtual int Count
+        {
+            get;
+        }
+
         [DispId(0x60020007)]
         public extern virtual void Add([MarshalAs(UnmanagedType.BStr), In] string FileName);
 
