@@ -35,6 +35,8 @@ namespace SftpServer
         protected delegate int GetInterface(IntPtr self, out IntPtr value);
 
         private readonly IntPtr m_Vtable;
+        // The object itself: a pointer to its vtable.
+        private readonly IntPtr m_Pointer;
         private readonly Guid[] m_Iids;
         // The creator's own reference, never released: the object lives as long as the process.
         private int m_RefCount = 1;
@@ -43,8 +45,8 @@ namespace SftpServer
         {
             m_Iids = iids;
             m_Vtable = Marshal.AllocHGlobal((FirstMemberSlot + memberCount) * IntPtr.Size);
-            Pointer = Marshal.AllocHGlobal(IntPtr.Size);
-            Marshal.WriteIntPtr(Pointer, m_Vtable);
+            m_Pointer = Marshal.AllocHGlobal(IntPtr.Size);
+            Marshal.WriteIntPtr(m_Pointer, m_Vtable);
             SetSlot(0, new QueryInterfaceMethod(QueryInterface));
             SetSlot(1, new Method(self => Interlocked.Increment(ref m_RefCount)));
             SetSlot(2, new Method(self => Interlocked.Decrement(ref m_RefCount)));
@@ -52,11 +54,6 @@ namespace SftpServer
             for (int slot = 3; slot < FirstMemberSlot + memberCount; slot++)
                 SetSlot(slot, notImplemented);
         }
-
-        /// <summary>
-        /// The object's IUnknown pointer.
-        /// </summary>
-        public IntPtr Pointer { get; }
 
         /// <summary>
         /// Puts a member into the vtable; slot 0 is the interface's first member.
@@ -81,7 +78,7 @@ namespace SftpServer
             if (value == null)
                 return IntPtr.Zero;
             Interlocked.Increment(ref value.m_RefCount);
-            return value.Pointer;
+            return value.m_Pointer;
         }
 
         /// <summary>
@@ -89,7 +86,7 @@ namespace SftpServer
         /// </summary>
         protected object ToComObject()
         {
-            return Marshal.GetObjectForIUnknown(Pointer);
+            return Marshal.GetObjectForIUnknown(m_Pointer);
         }
 
         private int QueryInterface(IntPtr self, ref Guid iid, out IntPtr result)
