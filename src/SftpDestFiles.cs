@@ -39,7 +39,7 @@ namespace CrystalDecisions.Enterprise.Dest
         {
             get
             {
-                return ((Internal.ISDestinationFiles)m_Impl);
+                return m_Impl;
             }
         }
 

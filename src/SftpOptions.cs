@@ -38,7 +38,7 @@ namespace CrystalDecisions.Enterprise.Dest
         {
             get
             {
-                return ((Internal.ISSftpOptions)m_Impl);
+                return m_Impl;
             }
         }
 
