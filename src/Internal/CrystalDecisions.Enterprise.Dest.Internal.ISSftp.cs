@@ -9,7 +9,7 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
     /// Declaration order fixes the vtable layout. All members, including those Sftp never wraps,
     /// must stay in this order.
     /// </summary>
-    [ComImport, Guid("4A811F2B-DA3A-429F-8218-DCFA06E8513D"), TypeLibType((short) 4160)]
+    [ComImport, Guid("4A811F2B-DA3A-429F-8218-DCFA06E8513D"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface ISSftp
     {
         /// <summary>
@@ -27,7 +27,7 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         [return: MarshalAs(UnmanagedType.IDispatch)]
         [DispId(0x11), SpecialName]
         object get_PluginInterface([MarshalAs(UnmanagedType.BStr), In, Optional] string InterfaceName);
-        [TypeLibFunc((short) 0x41), DispId(0x12)]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden), DispId(0x12)]
         void DoHTMLAction([In, MarshalAs(UnmanagedType.Interface)] IWASRequest Request, [In] int IID, [MarshalAs(UnmanagedType.BStr), In] string SubmitData);
         [DispId(0x13)]
         bool Equals([In, MarshalAs(UnmanagedType.Interface)] InfoObject pTargetObj);

@@ -5,7 +5,7 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    [ComImport, Guid("9D447FC6-D699-43DD-A2F2-B3B7F7B87404"), TypeLibType((short) 4160)]
+    [ComImport, Guid("9D447FC6-D699-43DD-A2F2-B3B7F7B87404"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public partial interface ISSftpOptions
     {
         [DispId(0x65)]
@@ -58,7 +58,7 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         /// Declaration order fixes the vtable layout, so it must match the COM interface. lLocale
         /// is unsigned here, unlike the int locale values elsewhere.
         /// </summary>
-        [DispId(0x6b), TypeLibFunc((short) 0x41)]
+        [DispId(0x6b), TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden)]
         void Initialize([MarshalAs(UnmanagedType.Interface), In] CrystalDecisions.Enterprise.Internal.Properties pProps, [In] uint lLocale);
         [DispId(0x6c)]
         ISDestinationFiles DestinationFiles

@@ -12,16 +12,16 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         Guid("6798DC95-A484-4586-8CFB-904C70BA654E")]
     public class SftpDestFilesClass : ISDestinationFiles, SftpDestFiles, System.Collections.IEnumerable
     {
-        [DispId(0x60020000), TypeLibFunc((short)0x1)]
+        [DispId(0x60020000), TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         public extern virtual void Next([In] int NumRequested, [MarshalAs(UnmanagedType.BStr)] out string FileName, out int NumReturned);
 
-        [DispId(0x60020001), TypeLibFunc((short)0x1)]
+        [DispId(0x60020001), TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         public extern virtual void Reset();
 
-        [DispId(0x60020002), TypeLibFunc((short)0x1)]
+        [DispId(0x60020002), TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         public extern virtual void Skip([In] int NumFiles);
 
-        [DispId(0x60020003), TypeLibFunc((short)0x1)]
+        [DispId(0x60020003), TypeLibFunc(TypeLibFuncFlags.FRestricted)]
         [return: MarshalAs(UnmanagedType.Interface)]
         public extern virtual SftpDestFiles Clone();
 
@@ -29,7 +29,7 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         /// DispId -4 marks the enumerator member, and the marshaler turns the native IEnumVARIANT
         /// into an IEnumerator so foreach works here.
         /// </summary>
-        [TypeLibFunc((short)0x1), DispId(-4)]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted), DispId(-4)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")] 
         public extern virtual System.Collections.IEnumerator GetEnumerator();
 

@@ -63,10 +63,10 @@ namespace CrystalDecisions.Enterprise.Dest.Internal
         }
 
         /// <summary>
-        /// Flags 0x41 mark this member restricted and hidden from scripting clients, and the locale
+        /// The flags mark this member restricted and hidden from scripting clients, and the locale
         /// is passed as an unsigned 32-bit value.
         /// </summary>
-        [TypeLibFunc((short)0x41), DispId(0x6b)]
+        [TypeLibFunc(TypeLibFuncFlags.FRestricted | TypeLibFuncFlags.FHidden), DispId(0x6b)]
         public extern virtual void Initialize(
             [MarshalAs(UnmanagedType.Interface), In]
             Properties pProps, 
